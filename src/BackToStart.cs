@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+
+public class BackToStart : MonoBehaviour
+{
+    public void OnBack()
+    {
+        SceneManager.LoadScene("BaoBaoMain");
+    }
+}
