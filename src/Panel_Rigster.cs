@@ -2,10 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using cn.bmob.api;
 using cn.bmob.io;
-using cn.bmob.tools;
 using cn.bmob.response;
 using cn.bmob.http;
-using cn.bmob.json;
 using cn.bmob.exception;
 
 using System.Text.RegularExpressions;
