@@ -69,7 +69,7 @@ public static class Host
             case "key": Engine.Frame(Step, Enum.Parse<KeyCode>(a[1])); break;
             case "tap": Engine.Frame(Step, null, new Vector2(Number(a[1]), Number(a[2]))); break;
             case "drag": Drag(Find(a[1]), new Vector2(Number(a[2]), Number(a[3]))); break;
-            case "touch": Find(a[1]).SendMessage("OnTriggerEnter2D", Find(a[1]).GetComponent<Collider2D>()); break;
+            case "touch": Touch(Find(a[1])); break;
             case "wait": for (int i = (int)Math.Round(Number(a[1]) / Step); i > 0; i--) Engine.Frame(Step); break;
             case "show": Show(); break;
             case "": break;
@@ -128,6 +128,8 @@ public static class Host
         Console.WriteLine(go.name + " let go at " + go.transform.position);
     }
 
+    static void Touch(GameObject go) => go.SendMessage("OnTriggerEnter2D", go.GetComponent<Collider2D>());
+
     static void Show()
     {
         Console.WriteLine("scene " + SceneManager.GetActiveScene().name);
@@ -177,9 +179,9 @@ public static class Host
             var type = field.FieldType;
             if (!typeof(Object).IsAssignableFrom(type) || field.GetValue(script) as Object != null) continue;
             var go = declared.FirstOrDefault(g => g.name == field.Name) ?? Child(script.transform, field.Name);
-            var component = type == typeof(GameObject) ? null : go.GetComponent(type) ?? go.AddComponent(type);
-            if (component is Text text && text.text == "") text.text = field.Name;
-            field.SetValue(script, type == typeof(GameObject) ? go : component);
+            object value = type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
+            if (value is Text text && text.text == "") text.text = field.Name;
+            field.SetValue(script, value);
         }
     }
 

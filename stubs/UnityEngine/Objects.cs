@@ -274,7 +274,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             Time.now += deltaTime;
             Time.frameCount++;
-            foreach (var g in Objects) Wake(g);
+            WakeAll();
             foreach (var b in Running<MonoBehaviour>())
                 if (Runs(b) && !b.started) { b.started = true; Call(b, "Start"); }
             foreach (var b in Running<MonoBehaviour>()) if (Runs(b) && b.started) Call(b, "Update");
@@ -299,6 +299,12 @@ namespace UnityEngine
             objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
 
         static bool Runs(Behaviour b) => b.enabled && b.gameObject.live && b.gameObject.activeInHierarchy;
+
+        // Pending Awakes of every live tree, each walked once from its root (frame start, scene load).
+        internal static void WakeAll()
+        {
+            foreach (var root in Objects.Where(g => g.transform.parent == null)) Wake(root);
+        }
 
         // Awake, once, for every component of the active part of a live object's tree.
         internal static void Wake(GameObject root)

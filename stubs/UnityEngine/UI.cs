@@ -125,7 +125,7 @@ namespace UnityEngine.SceneManagement
             Engine.loading = true;
             try { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
             finally { Engine.loading = false; }
-            foreach (var g in Engine.Objects) Engine.Wake(g);
+            Engine.WakeAll();
         }
     }
 }
