@@ -67,12 +67,11 @@ public class AudioTimeController : MonoBehaviour
     }
 
     /// <summary>
-    /// While playing, OnPlayClick returns early, so replay only takes effect through the slider
-    /// reset, which seeks to 0 through the listener.
+    /// The slider reset seeks to 0 through the listener; a paused or stopped source is played again.
     /// </summary>
     public void OnRePlayClick()
     {
-        if (audioSource.isPlaying)
+        if (!audioSource.isPlaying)
         {
             audioTimeSlider.value = 0;
             OnPlayClick();
@@ -101,6 +100,6 @@ public class AudioTimeController : MonoBehaviour
         currentSecond = (int)(audioSource.time - currentHour * 3600 - currentMinute * 60);
         audioTimeText.text = string.Format("{0:D2}:{1:D2}:{2:D2}/{3:D2}:{4:D2}:{5:D2}",
             currentHour,currentMinute, currentSecond, clipHour, clipMinute, clipSecond);
-        audioTimeSlider.value =  audioSource.time/ audioSource.clip.length;
+        audioTimeSlider.SetValueWithoutNotify(audioSource.time/ audioSource.clip.length);
     }
 }

@@ -56,6 +56,11 @@ public class BaoBaoManager : MonoBehaviour
         Init();//检查是否自动登录
     }
 
+    private void OnDestroy()
+    {
+        BmobEngine.Instance.OnPlayInfoChanged -= OnPlayInfoChanged;
+    }
+
     private void Update()
     {
         if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
@@ -111,6 +116,7 @@ public class BaoBaoManager : MonoBehaviour
                 if (exception != null)
                 {
                     MessageManager.Instance.Show("用户名或密码错误", 2);
+                    PlayerPrefs.SetInt("IsLogin", 0);
                     return;
                 }
                 BmobEngine.Instance.CurrGameUser = resp;

@@ -139,11 +139,10 @@ public class BmobEngine : MonoBehaviour
             {
                 CurrGameUser.daynum = new BmobInt(1);
             }
+            CurrGameUser.enterday = DateTime.Today.ToShortDateString();
             AddCoin(200);
             MessageManager.Instance.Show("签到成功，获得200金币", 2);
-            CurrGameUser.enterday = DateTime.Today.ToShortDateString();
-            // AddCoin has already sent one update that still holds the old date. This call sends
-            // the new enterday.
+            // AddCoin has already sent one update that holds the new date; this call sends it again.
             UpdateUser();
         }
 

@@ -32,6 +32,7 @@ public class MessageManager : MonoBehaviour
     {
         messageText.text = message;
         this.gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(showTxt(showtime));
     }
 

@@ -23,7 +23,7 @@ public class Panel_Rigster : MonoBehaviour {
         string email = emailInput.text;
         string pwd1 = pwd1Input.text;
 
-        Regex nameRegex= new Regex(@"^[1]+[3,5]+\d{9}");//手机号正则
+        Regex nameRegex= new Regex(@"^1[3-9]\d{9}$");//手机号正则
         Regex emailRegex= new Regex(@"^\s*([A-Za-z0-9_-]+(\.\w+)*@(\w+\.)+\w{2,5})\s*$");
         Regex pwd1Regex= new Regex(@"^[0-9a-zA-Z`~!@#$%\^&*()_+-={}|\[\]:"";'<>?,.]{6,20}$");//密码6-20位数字，字母，符号重复
 

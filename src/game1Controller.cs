@@ -142,6 +142,7 @@ private int cuoIndex;
         if (tiList.Count == 0)
         {
             canTuMove = false;
+            canlangMove = false;
             Continue = false;
             StopCoroutine("waitForFirstQuestion");
             HideALL();

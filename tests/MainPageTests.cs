@@ -44,7 +44,9 @@ public class MainPageTests : World
         Do("click BaoBaoManager OnLoginPanelShow", "click BaoBaoManager OnRigsterPanelShow");
         Fill("23912345678", "kid@example.com", "secret1");
         Assert.True(Shown("Canvas/RigsterPanel/nameDebug"));
-        Fill("13912345678", "kid.example.com", "secret1");
+        Fill("139123456789", "kid@example.com", "secret1");
+        Assert.True(Shown("Canvas/RigsterPanel/nameDebug"));
+        Fill("18812345678", "kid.example.com", "secret1");
         Assert.False(Shown("Canvas/RigsterPanel/nameDebug"));
         Assert.True(Shown("Canvas/RigsterPanel/emailDebug"));
         Fill("13912345678", "kid@example.com", "12345");
@@ -90,6 +92,14 @@ public class MainPageTests : World
     [Fact]
     public void ASavedLoginSignsInByItself()
     {
+        PlayerPrefs.SetInt("IsLogin", 1);
+        PlayerPrefs.SetString("Username", "13912345678");
+        PlayerPrefs.SetString("Password", "secret1");
+        Do("scene BaoBaoMain", "wait 0.1");
+        Assert.Equal("用户名或密码错误", Message);
+        Do("click BaoBaoManager OnQianDaoClick");
+        Assert.True(Shown("Canvas/LoginPanel"));
+
         Register();
         BmobUnity.users[0]["daynum"] = 4;
         Do("scene BaoBaoMain", "wait 0.1");
@@ -167,6 +177,10 @@ public class MainPageTests : World
         Assert.Equal("金币不足～", Message);
         Assert.Equal(30, User.coin.Get());
         Assert.Equal(30, Stored("coin"));
+
+        Do("scene BaoBaoMain", "wait 0.1", "click BmobEngine(Clone) AddCoin 5", "wait 0.1");
+        Assert.Equal("35", Text("BaoBaoManager/Text_CoinText"));
+        Assert.Equal(35, Stored("coin"));
     }
 
     [Fact]

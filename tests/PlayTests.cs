@@ -154,8 +154,12 @@ public class PlayTests : World
     [Fact]
     public void StoryPlaysTheSectionOfTheBandAndItsTimeFollowsPlayback()
     {
-        Do("scene 宝莲灯", "wait 0.02", "value Canvas/bar 0.845", "wait 1.5");
+        Do("scene 宝莲灯", "wait 0.02");
+        int seeks = 0;
+        Get<Slider>("Canvas/Section0/audioTimeSlider").onValueChanged.AddListener(v => seeks++);
+        Do("value Canvas/bar 0.845", "wait 1.5");
         Assert.True(Get<AudioSource>("Canvas/Section0").isPlaying);
+        Assert.Equal(0, seeks);
         Assert.Equal("00:00:01/00:00:20", Text("Canvas/Section0/audioTimeText"));
         Assert.InRange(Get<Slider>("Canvas/Section0/audioTimeSlider").value, 1.45f / 20, 1.5f / 20);
 
@@ -221,6 +225,11 @@ public class PlayTests : World
         Assert.True(Shown("game1Controller/Win"));
         Assert.False(Shown("game1Controller/GameOver"));
         Assert.False(Get<game1Controller>("game1Controller").moveList[0].enabled);
+
+        Do("scene Game1");
+        foreach (var method in new[] { "OnDui", "OnCuo", "OnCuo", "OnCuo", "OnCuo" }) Answer(method);
+        Assert.True(Shown("game1Controller/Win"));
+        Assert.Equal(-2f, GameObject.Find("Lang").transform.position.x, 1);
     }
 
     [Fact]

@@ -151,6 +151,7 @@ namespace UnityEngine
 
         public void StopCoroutine(IEnumerator routine) => routines.RemoveAll(r => r.body == routine);
         public void StopCoroutine(string methodName) => routines.RemoveAll(r => r.name == methodName);
+        public void StopAllCoroutines() => routines.Clear();
         public static void print(object message) => Debug.Log(message);
 
         Coroutine Run(Routine routine)
@@ -183,6 +184,11 @@ namespace UnityEngine
             copy.routines = new List<Routine>();
             return copy;
         }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public sealed class WaitForSeconds

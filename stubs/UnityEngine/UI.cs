@@ -20,9 +20,15 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.UI
 {
+    // As in Unity, a destroyed Text can't be written.
     public class Text : Behaviour
     {
-        public string text { get; set; } = "";
+        string content = "";
+        public string text
+        {
+            get => content;
+            set => content = destroyed ? throw new MissingReferenceException("The object of type 'Text' has been destroyed but you are still trying to access it.") : value;
+        }
     }
 
     public class InputField : Behaviour
@@ -46,6 +52,7 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
+        public void SetValueWithoutNotify(float input) => current = System.Math.Clamp(input, 0f, 1f);
     }
 
     // The stand-in's Scrollbar keeps its value as a Slider does.
