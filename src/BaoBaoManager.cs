@@ -51,7 +51,7 @@ public class BaoBaoManager : MonoBehaviour
         MainPanel.transform.DOScale(1f, 0.1f);
         instance = this;
 
-        BmobEngine.Instance.OnPlayInfoChanged += new BmobEngine.OnPlayerInfoChangedEvent(OnPlayInfoChanged);
+        BmobEngine.Instance.OnPlayInfoChanged += OnPlayInfoChanged;
 
         Init();//检查是否自动登录
     }

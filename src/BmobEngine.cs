@@ -95,7 +95,7 @@ public class BmobEngine : MonoBehaviour
         gu.level = CurrGameUser.level;
         gu.daynum = CurrGameUser.daynum;
         gu.enterday = CurrGameUser.enterday;
-        _bmobUnity.UpdateUser(CurrGameUser.objectId, gu, CurrGameUser.sessionToken, new BmobCallback<UpdateCallbackData>((UpdateCallbackData response, BmobException exception) =>
+        _bmobUnity.UpdateUser(CurrGameUser.objectId, gu, CurrGameUser.sessionToken, (response, exception) =>
         {
             if (exception != null) //更新出错
             {
@@ -107,7 +107,7 @@ public class BmobEngine : MonoBehaviour
                 // Raised after any successful update, whichever field changed.
                 OnPlayInfoChanged(PlayInfoType.Daynum);
             }
-        }));
+        });
     }
     #endregion
 
