@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
+using System.Text;
 namespace System
 {
 	public class AggregateException : Exception
 	{
-		public System.Collections.ObjectModel.ReadOnlyCollection<Exception> InnerExceptions { get; private set; }
-		public AggregateException(System.Collections.Generic.IEnumerable<Exception> innerExceptions)
+		public ReadOnlyCollection<Exception> InnerExceptions { get; private set; }
+		public AggregateException(IEnumerable<Exception> innerExceptions)
 		{
-			InnerExceptions = new System.Collections.ObjectModel.ReadOnlyCollection<Exception>(innerExceptions.ToList());
+			InnerExceptions = new ReadOnlyCollection<Exception>(innerExceptions.ToList());
 		}
 		public AggregateException Flatten()
 		{
@@ -29,7 +31,7 @@ namespace System
 		}
 		public override string ToString()
 		{
-			System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder(base.ToString());
+			StringBuilder stringBuilder = new StringBuilder(base.ToString());
 			foreach (Exception exception in InnerExceptions)
 			{
 				stringBuilder.AppendLine("\n-----------------");
