@@ -22,7 +22,7 @@ public class game1Controller : MonoBehaviour
     /// Index of the question currently on screen; OnDui and OnCuo remove this entry, so it must
     /// stay valid until one of them runs.
     /// </summary>
-    private int r;
+    private int questionIndex;
     /// <summary>
     /// Never read in this class.
     /// </summary>
@@ -97,10 +97,10 @@ private int cuoIndex;
         StartCoroutine(waitToSlow());
         canTuMove = true;
         HideALL();
-        // Removing by value drops the first matching entry; this is index r only while every list
-        // entry is a distinct object.
-        tiList.Remove(tiList[r]);
-        daList.Remove(daList[r]);
+        // Removing by value drops the first matching entry; this is index questionIndex only while
+        // every list entry is a distinct object.
+        tiList.Remove(tiList[questionIndex]);
+        daList.Remove(daList[questionIndex]);
         if(tiList.Count==0)
         {
             canTuMove = false;
@@ -137,8 +137,8 @@ private int cuoIndex;
         StartCoroutine(waitToSlow());
         Cam.transform.DOShakePosition(1, new Vector3(1.5f, 1.5f, 0), 10,90, false, true);
         HideALL();
-        tiList.Remove(tiList[r]);
-        daList.Remove(daList[r]);
+        tiList.Remove(tiList[questionIndex]);
+        daList.Remove(daList[questionIndex]);
         if (tiList.Count == 0)
         {
             canTuMove = false;
@@ -328,12 +328,12 @@ private int cuoIndex;
         cuo.SetActive(false);
         if (Continue)
         {
-            // Random.Range with int arguments excludes the upper bound, so r is always a valid
-            // index while tiList is non-empty.
-            r = Random.Range(0, tiList.Count);
-            tiList[r].SetActive(true);
+            // Random.Range with int arguments excludes the upper bound, so questionIndex is always a
+            // valid index while tiList is non-empty.
+            questionIndex = Random.Range(0, tiList.Count);
+            tiList[questionIndex].SetActive(true);
             yield return new WaitForSeconds(2.5f);
-            daList[r].SetActive(true);
+            daList[questionIndex].SetActive(true);
         }
     }
 
