@@ -1,8 +1,5 @@
 using cn.bmob.api;
 using cn.bmob.io;
-using cn.bmob.response;
-using cn.bmob.http;
-using cn.bmob.exception;
 using System;
 using UnityEngine;
 
